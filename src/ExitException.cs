@@ -1,0 +1,12 @@
+using System;
+
+namespace StopMusic
+{
+    public class ExitException : Exception
+    {
+        public ExitException()
+            : base()
+        {
+        }
+    }
+}
