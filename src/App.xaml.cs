@@ -4,6 +4,7 @@ using System.IO.IsolatedStorage;
 using System.Resources;
 using System.Windows;
 using System.Windows.Navigation;
+using System.Windows.Resources;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.BackgroundAudio;
 
