@@ -1,4 +1,4 @@
-// Stand-in for the phone: starts Stop Music from its Start tiles and taps its pages, as standard input says.
+// Stand-in for the phone: starts the app from its Start tiles and taps its pages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,9 +58,10 @@ namespace Phone
 
         private static void Show()
         {
+            var player = BackgroundAudioPlayer.Instance;
             Console.WriteLine("page: " + string.Join(" | ", Texts()));
             Console.WriteLine("tiles: " + string.Join(" ", ShellTile.ActiveTiles.Select(x => x.NavigationUri)));
-            Console.WriteLine("audio: " + BackgroundAudioPlayer.Instance.PlayerState);
+            Console.WriteLine("audio: " + player.PlayerState + " " + player.Track?.Source);
         }
     }
 }

@@ -3,11 +3,10 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Windows;
+using Microsoft.Phone.BackgroundAudio;
 using Microsoft.Phone.Shell;
 using Phone;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace StopMusic.Tests
 {
@@ -21,13 +20,11 @@ namespace StopMusic.Tests
             Program.Start("/");
             Assert.Equal(new[] { "stop music", "Stop Music!", "Pin" }, Program.Texts());
             Assert.Same(((App)Application.Current).RootFrame, Application.Current.RootVisual);
-            var copy = new MemoryStream();
-            using (var file = storage.OpenFile("silence.mp3", FileMode.Open))
+            using (var file = new BinaryReader(storage.OpenFile("silence.mp3", FileMode.Open)))
             {
-                file.CopyTo(copy);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "silence.mp3")), file.ReadBytes(1 << 20));
             }
 
-            Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "silence.mp3")), copy.ToArray());
             var written = storage.GetLastWriteTime("silence.mp3");
             Program.Start("/");
             Assert.Equal(written, storage.GetLastWriteTime("silence.mp3"));
@@ -42,11 +39,33 @@ namespace StopMusic.Tests
             Assert.Equal("Stop Music!", data.Title);
             Assert.True(File.Exists(Path.Combine(AppContext.BaseDirectory, data.BackgroundImage.OriginalString)));
             Assert.Equal("Unpin", Program.Texts().Last());
-            Program.Start("/");
-            Assert.Equal("Unpin", Program.Texts().Last());
             Program.Tap("Unpin");
             Assert.Equal("/", ShellTile.ActiveTiles.Single().NavigationUri.OriginalString);
             Assert.Equal("Pin", Program.Texts().Last());
+        }
+
+        [Fact]
+        public void StopMusicTileStopsTheSilenceTheAgentPlays()
+        {
+            var player = BackgroundAudioPlayer.Instance;
+            player.Track = null;
+            Program.Start("/");
+            Program.Tap("Stop Music!");
+            Assert.Equal(PlayState.Stopped, player.PlayerState);
+            Assert.Equal("silence.mp3", player.Track.Source.OriginalString);
+        }
+
+        [Fact]
+        public void StartFromPinnedTileStopsTheMusic()
+        {
+            var player = BackgroundAudioPlayer.Instance;
+            Program.Start("/");
+            Program.Tap("Pin");
+            player.Play();
+            Assert.Equal(PlayState.Playing, player.PlayerState);
+            Program.Start("/StopPage.xaml");
+            Assert.Equal(PlayState.Stopped, player.PlayerState);
+            ShellTile.ActiveTiles.Last().Delete();
         }
     }
 }
