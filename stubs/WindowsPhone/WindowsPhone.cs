@@ -214,7 +214,11 @@ namespace Microsoft.Phone.BackgroundAudio
                 return;
             }
 
-            IsolatedStorageFile.GetUserStoreForApplication().OpenFile(Track.Source.OriginalString, FileMode.Open).Dispose();
+            using (var storage = IsolatedStorageFile.GetUserStoreForApplication())
+            {
+                storage.OpenFile(Track.Source.OriginalString, FileMode.Open).Dispose();
+            }
+
             PlayerState = PlayState.Playing;
         }
 
