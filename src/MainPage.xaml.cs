@@ -9,7 +9,7 @@ namespace StopMusic
 {
     public partial class MainPage : PhoneApplicationPage
     {
-        const string DefaulttitleFromtile = "/StopPage.xaml";
+        const string StopPageUri = "/StopPage.xaml";
 
         public MainPage()
         {
@@ -29,7 +29,7 @@ namespace StopMusic
 
         private void PinButtonTap(object sender, System.Windows.Input.GestureEventArgs e)
         {
-            var displayedTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains(DefaulttitleFromtile));
+            var displayedTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains(StopPageUri));
             if (displayedTile == null)
             {
                 var standardTile = new StandardTileData
@@ -38,7 +38,7 @@ namespace StopMusic
                     Title = "Stop Music!"
                 };
 
-                ShellTile.Create(new Uri(DefaulttitleFromtile, UriKind.Relative), standardTile);
+                ShellTile.Create(new Uri(StopPageUri, UriKind.Relative), standardTile);
             }
             else
             {
@@ -50,7 +50,7 @@ namespace StopMusic
 
         private void SetPinButtonText()
         {
-            var displayedTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains(DefaulttitleFromtile));
+            var displayedTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains(StopPageUri));
             PinButton.Text = displayedTile == null ? "Pin" : "Unpin";
         }
     }
